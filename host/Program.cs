@@ -33,7 +33,7 @@ public static class Program
 	public static void Start()
 	{
 		UnityEngine.Random.InitState(1);
-		Time.timeScale = 1;
+		Engine.Reset();
 		Engine.Load("TitleScene");
 	}
 

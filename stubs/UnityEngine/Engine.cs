@@ -233,6 +233,14 @@ namespace UnityEngine
 			c.at = Time.now + (c.routine.Current is WaitForSeconds w ? w.seconds : 0);
 		}
 
+		// as at the program's start: no time passed, no key held
+		public static void Reset()
+		{
+			Time.now = 0;
+			Time.timeScale = 1;
+			Input.held.Clear();
+		}
+
 		// builds the registered scene at once, in place of the current one
 		public static void Load(string name)
 		{
