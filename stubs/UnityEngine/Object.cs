@@ -126,7 +126,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 
-		public bool activeInHierarchy
+		internal bool activeInHierarchy
 		{
 			get { return active && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy); }
 		}
