@@ -9,15 +9,21 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Play
+public class Play : IDisposable
 {
 	protected StringWriter log = new StringWriter();
+	string prefs = Path.GetTempFileName();
 
 	public Play()
 	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.GetTempFileName());
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
 		Program.output = log;
 		Program.Start();
+	}
+
+	public void Dispose()
+	{
+		File.Delete(prefs);
 	}
 
 	protected static void Run(params string[] commands)
