@@ -73,7 +73,8 @@ public static class Program
 	static bool Set(string objectName, string field, string value)
 	{
 		string[] parts = field.Split('.');
-		var f = parts.Length == 2 ? GameObject.Find(objectName)?.GetComponent(parts[0])?.GetType().GetField(parts[1]) : null;
+		var component = parts.Length == 2 ? GameObject.Find(objectName)?.GetComponent(parts[0]) : null;
+		var f = component?.GetType().GetField(parts[1]);
 		object parsed = null;
 		if (f?.FieldType == typeof(int) && int.TryParse(value, out int i))
 		{
@@ -91,7 +92,7 @@ public static class Program
 		{
 			return false;
 		}
-		f.SetValue(GameObject.Find(objectName).GetComponent(parts[0]), parsed);
+		f.SetValue(component, parsed);
 		return true;
 	}
 }

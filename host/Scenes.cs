@@ -283,9 +283,9 @@ public static class Scenes
 		powerups.megashot = Pickup("MegaShot", true, true, true, true);
 		gameObject.AddComponent<AudioSource>();
 
-		var background = Make("Background", 13.5f, 10);
-		background.AddComponent<Done_BGScroller>().scrollSpeed = 2;
-		background.GetComponent<Done_BGScroller>().tileSizeZ = 30;
+		var scroller = Make("Background", 13.5f, 10).AddComponent<Done_BGScroller>();
+		scroller.scrollSpeed = 2;
+		scroller.tileSizeZ = 30;
 		// enemy and boss shots that leave the play area are removed
 		var boundary = Make("Boundary", 13.5f, 10);
 		boundary.AddComponent<Collider>().size = new Vector3(31, 10, 24);

@@ -30,7 +30,7 @@ public class RuleTests : Play
 		Game();
 		Controls.invincible = true;
 		Put(Controller.hazard, 14, 5);
-		Put(Find("GameController").GetComponent<GameController>().easyEnemy.GetComponent<EnemyBehaviour>().shot, 14, 5);
+		Put(Controller.easyEnemy.GetComponent<EnemyBehaviour>().shot, 14, 5);
 		Run("2");
 		Assert.Equal(3, Controller.lives);
 		Assert.Equal(0, Named("Player(Clone)"));

@@ -143,7 +143,8 @@ namespace UnityEngine
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<Invoke> invokes = new List<Invoke>();
 		internal static string nextScene;
-		static Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool>();
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		static Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		static int frame;
 
 		internal class Invoke
@@ -163,13 +164,18 @@ namespace UnityEngine
 		// a template the scene keeps out of play
 		public static GameObject Prefab(GameObject go)
 		{
-			objects.RemoveAll(g => go.Tree().Contains(g));
+			var tree = go.Tree().ToHashSet();
+			objects.RemoveAll(tree.Contains);
 			return go;
 		}
 
 		static void Send(Behaviour b, string message, params object[] args)
 		{
-			var m = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			// looked up once for each type
+			if (!messages.TryGetValue((b.GetType(), message), out MethodInfo m))
+			{
+				m = messages[(b.GetType(), message)] = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			}
 			try
 			{
 				m?.Invoke(b, m.GetParameters().Length == 0 ? null : args);
@@ -355,7 +361,7 @@ namespace UnityEngine
 				}
 			}
 			var colliders = Live().Select(g => g.GetComponent<Collider>()).Where(c => c != null).ToList();
-			var now = new Dictionary<(Collider, Collider), bool>();
+			var now = new HashSet<(Collider, Collider)>();
 			var entered = new List<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 			{
@@ -364,7 +370,7 @@ namespace UnityEngine
 					var pair = (colliders[i], colliders[j]);
 					if (Overlap(colliders[i], colliders[j]))
 					{
-						now[pair] = true;
+						now.Add(pair);
 						if (!touching.Remove(pair))
 						{
 							entered.Add(pair);
@@ -372,7 +378,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			var left = touching.Keys.ToList();
+			var left = touching.ToList();
 			touching = now;
 			foreach (var (a, b) in entered)
 			{
