@@ -25,6 +25,7 @@ public class BossBehaviour : MonoBehaviour
 	public bool firingLaser; // If boss should fire laser
 	public bool stopFiring; // If boss should stop firing
 	public bool fireLaserOnce = true;// Used to ensure boss doesn't continously fire laser
+	private Coroutine waitUpRoutine; // The pending WaitUp, so it can be stopped
 
 	void Start ()
 	{
@@ -146,8 +147,8 @@ public class BossBehaviour : MonoBehaviour
 							loops = 0;
 							fireLaserOnce = true;
 						}
-                        else 
-							StartCoroutine(WaitUp()); // Wait to increase speed after laser
+                        else if (waitUpRoutine == null)
+							waitUpRoutine = StartCoroutine(WaitUp()); // Wait to increase speed after laser
 					}
 
 					// If the boss is firing, and the other boss is firing, reset loops
@@ -158,7 +159,8 @@ public class BossBehaviour : MonoBehaviour
 						loops = 0; // Fire laser attack again
 						boss2Speed = 0.1f;
 						fireLaserOnce = false;
-						StopCoroutine(WaitUp());
+						if (waitUpRoutine != null) StopCoroutine(waitUpRoutine);
+						waitUpRoutine = null;
 					}
 
 				} else if (!gameObject.GetComponent<BossHealth>().dead)  // If the other boss is dead and this boss is not, start the laser attack alone
@@ -173,7 +175,8 @@ public class BossBehaviour : MonoBehaviour
 					loops = 0;
 					firing = true;
 					firingLaser = false;
-					StopCoroutine(WaitUp());
+					if (waitUpRoutine != null) StopCoroutine(waitUpRoutine);
+					waitUpRoutine = null;
 					if (transform.gameObject.transform.name == "SecondBoss(Clone)")
 					{
 						bigLaser.SetActive(false); // Hide the big laser when attacking alone
@@ -193,6 +196,7 @@ public class BossBehaviour : MonoBehaviour
 		boss2Speed = 0.05f;
 		loops = 0;
 		fireLaserOnce = true;
+		waitUpRoutine = null;
 	}
 	
 

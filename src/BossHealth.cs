@@ -90,7 +90,7 @@ public class BossHealth : MonoBehaviour
 					// but only while lives remain.
 					if (gameController != null && gameController.lives >= 1)
 					{
-						Instantiate(other.gameObject, new Vector3(15, 0, 10), new Quaternion(0, 0, 0, 0));
+						Instantiate(other.gameObject, new Vector3(15, 0, 10), Quaternion.identity);
 						gameController.removeLive();
 					}
 					Destroy(other.gameObject);
@@ -107,7 +107,7 @@ public class BossHealth : MonoBehaviour
 				{
 					gameController.moveControls.invincible = true;
 					gameController.moveControls.blinkDuration = 0f;
-					gameController.moveControls.StartCoroutine(gameController.moveControls.SpawnProtection());
+					gameController.moveControls.protection = gameController.moveControls.StartCoroutine(gameController.moveControls.SpawnProtection());
 					Destroy(other.gameObject);
 				}
 			}

@@ -42,7 +42,7 @@ public class DestroyByContact : MonoBehaviour
 					&& GameObject.FindGameObjectsWithTag("Player").Length <= 1)
 				{
 					// The copy is made before Destroy so it clones the live ship.
-					Instantiate(other.gameObject, new Vector3(14,0,5), new Quaternion(0, 0, 0, 0));
+					Instantiate(other.gameObject, new Vector3(14,0,5), Quaternion.identity);
 
 					gameController.removeLive();
 				}
@@ -69,7 +69,7 @@ public class DestroyByContact : MonoBehaviour
 
                 gameController.moveControls.invincible = true; // Set protection timer to 0
 				gameController.moveControls.blinkDuration = 0f;
-				gameController.moveControls.StartCoroutine(gameController.moveControls.SpawnProtection());
+				gameController.moveControls.protection = gameController.moveControls.StartCoroutine(gameController.moveControls.SpawnProtection());
 				Destroy(other.gameObject);
 				Destroy(gameObject); // Destroy the asteroid
 			}

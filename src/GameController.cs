@@ -127,7 +127,8 @@ public class GameController : MonoBehaviour
 		{
 			moveControls.invincible = true;
 			moveControls.blinkDuration = 0.0f;
-			moveControls.StartCoroutine(moveControls.SpawnProtection()); //spawnprotection per wave
+			if (moveControls.protection != null) moveControls.StopCoroutine(moveControls.protection); //restarts a running spawnprotection
+			moveControls.protection = moveControls.StartCoroutine(moveControls.SpawnProtection()); //spawnprotection per wave
 		}
 		for (int i = 0; i < hazardCount; i++)
 		{

@@ -25,6 +25,7 @@ public class MovementControls : MonoBehaviour
 	public GameObject bombCounter;
 	public GameObject gc;
 	public GameController gameController;
+	public Coroutine protection; //the running SpawnProtection, stopped when a new one starts
 
 	void Awake()
 	{
@@ -40,7 +41,7 @@ public class MovementControls : MonoBehaviour
 		blinkDuration = 0.0f;
 		fireRate = 0.3f;
 		tripleShotActive = false;
-		StartCoroutine(SpawnProtection());
+		protection = StartCoroutine(SpawnProtection());
 	}
 
 	void Update()
@@ -139,7 +140,8 @@ public class MovementControls : MonoBehaviour
 		//set back to regular behaviour after spawning megabomb
 		invincible = true;
 		blinkDuration = 0.0f;
-		StartCoroutine(SpawnProtection()); //spawnprotection per bomb
+		if (protection != null) StopCoroutine(protection); //restarts a running spawnprotection
+		protection = StartCoroutine(SpawnProtection()); //spawnprotection per bomb
 	}
 
 	public void AddBombAmmo()

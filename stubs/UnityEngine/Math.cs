@@ -46,7 +46,7 @@ namespace UnityEngine
 			this.x = x; this.y = y; this.z = z; this.w = w;
 		}
 
-		internal static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
 		// z first, then x, then y, all in degrees
 		public static Quaternion Euler(float x, float y, float z)

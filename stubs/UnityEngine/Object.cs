@@ -220,12 +220,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		// stops only a coroutine running that very enumerator
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Engine.Stop(c => c.routine == routine);
-		}
-
 		public void StopCoroutine(Coroutine routine)
 		{
 			Engine.Stop(c => c == routine);
